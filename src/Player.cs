@@ -55,6 +55,8 @@ public class Player : MonoBehaviour
             folegoPlayer = PlayerPrefs.GetInt("folegoPlayer");
         }
         PlayerPrefs.SetInt("jogou", 1);
+        // The layer setting is global and outlives scenes, so each run starts with 10 and 11 colliding.
+        Physics2D.IgnoreLayerCollision(10, 11, false);
     }
     void Update()
     {
@@ -238,8 +240,7 @@ public class Player : MonoBehaviour
     {
         gameObject.GetComponent<BoxCollider2D>().enabled = false;
         rigPlayer.simulated = false;
-        // Left ignored when switching to GameOver; the setting is global to Physics2D, not per
-        // scene.
+        // Ignored until GameOver loads; the next Player's Awake makes the layers collide again.
         Physics2D.IgnoreLayerCollision(10, 11, true);
         SceneManager.LoadScene("GameOver");
     }

@@ -28,11 +28,11 @@ public class RandomMoscou : MonoBehaviour
             yield return new WaitForSeconds(Random.Range(2.5f, rndtempoCarro));
 
             int posSprite = Random.Range(0, 3);
-            // A repeat of the last sprite gets one reroll, but the reroll is not stored, so the
-            // spawned sprite is still the previous one.
+            // A repeat of the last sprite gets one reroll, and the rerolled sprite is the one spawned.
             if (posImgCarro == posSprite)
             {
                 posSprite = Random.Range(0, 3);
+                posImgCarro = posSprite;
             }
             else
             {
