@@ -116,6 +116,7 @@ public static class Scenes {
         return g;
     }
 
+    /// <summary>A new object at (x, y) in its parent; the child of a prefab stays out of the scene with it.</summary>
     static GameObject Obj(string name, GameObject parent = null, float x = 0f, float y = 0f, string tag = "Untagged", int layer = 0, bool rect = false) {
         var g = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
         if (parent != null && !Engine.objects.Contains(parent)) Engine.objects.Remove(g);
