@@ -109,7 +109,7 @@ namespace UnityEngine {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
 
-        internal override bool Alive() => !destroyed && gameObject.Alive();
+        internal override bool Alive() => gameObject.Alive();
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
