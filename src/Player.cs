@@ -91,9 +91,8 @@ public class Player : MonoBehaviour
         // Ground check: a 0.2 radius circle at the "pivo" child against the asfalto layer.
         estaNaPlataforma = Physics2D.OverlapCircle(pivo.position, 0.2f, asfalto);
 
-        // Lane changes are gated on the animator flag rather than estaNaPlataforma, so the check
-        // reads last frame's jump state.
-        if (Input.GetKeyDown(KeyCode.RightArrow) && ani.GetBool("estaNaPlataforma") == true)
+        // Lane changes are gated on this frame's ground check, so none happens in mid-air.
+        if (Input.GetKeyDown(KeyCode.RightArrow) && estaNaPlataforma == true)
         {
             ControleUI.Instance.TocarEfeitoPlayer(3);
             posNoAsfalto += 1;
@@ -102,7 +101,7 @@ public class Player : MonoBehaviour
                 posNoAsfalto = 2;
             }
         }
-        if (Input.GetKeyDown(KeyCode.LeftArrow) && ani.GetBool("estaNaPlataforma") == true)
+        if (Input.GetKeyDown(KeyCode.LeftArrow) && estaNaPlataforma == true)
         {
             ControleUI.Instance.TocarEfeitoPlayer(3);
             posNoAsfalto -= 1;

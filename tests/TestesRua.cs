@@ -38,6 +38,10 @@ public class TestesRua : Jogo {
         Assert.Equal((0, 1), (Player.posNoAsfalto, sprite.sortingOrder));
         Assert.Equal(0.5351421f, estrada.offset.y, 3);
         Assert.Equal(1.070284f, estrada.size.y, 3);
+
+        Find("Player").transform.position += new Vector3(0f, 2f, 0f);
+        Engine.Press(KeyCode.RightArrow);
+        Assert.Equal(0, Player.posNoAsfalto);
     }
 
     [Fact]
