@@ -77,8 +77,8 @@ public class ControleMenu : MonoBehaviour {
     /// Each known key sets the child scale, the canvas reference resolution and the fullscreen
     /// resolution, then saves the key. The string comes from Awake or from the caller.
     /// </summary>
-    public void LarguraAltura(string menu) {
-        switch (menu) {
+    public void LarguraAltura(string resolucao) {
+        switch (resolucao) {
             case "640x480":
                 child.localScale = scale480;
                 escalaCanvas.referenceResolution = new Vector2(640, 480);
