@@ -64,12 +64,12 @@ public class ControleMenu : MonoBehaviour {
             opTrilha.value = valorSliderTrilha;
             // Turns a 0..1 volume into a whole percent. For example, 0.456 gives 45.6, which
             // Convert.ToInt32 rounds to 46%. Exact halves round to even.
-            txtsPorcenTrilha.text = (Convert.ToInt32((valorSliderTrilha / 1 * 100))).ToString() + "%";
+            txtsPorcenTrilha.text = Convert.ToInt32(valorSliderTrilha * 100).ToString() + "%";
 
             float valorSliderEfeitos = PlayerPrefs.GetFloat("volumeEfeitos");
             efeitos.volume = valorSliderEfeitos;
             opEfeitos.value = valorSliderEfeitos;
-            txtsPorcenEfeitos.text = (Convert.ToInt32((valorSliderEfeitos / 1 * 100))).ToString() + "%";
+            txtsPorcenEfeitos.text = Convert.ToInt32(valorSliderEfeitos * 100).ToString() + "%";
         }
     }
 
@@ -249,13 +249,8 @@ public class ControleMenu : MonoBehaviour {
     public void ComecarJogo() {
         efeitos.PlayOneShot(clique);
 
-        float valorTrilha = 0f;
-        valorTrilha = trilha.volume;
-        PlayerPrefs.SetFloat("volumeTrilha", valorTrilha);
-
-        float valorEfeitos = 0f;
-        valorEfeitos = efeitos.volume;
-        PlayerPrefs.SetFloat("volumeEfeitos", valorEfeitos);
+        PlayerPrefs.SetFloat("volumeTrilha", trilha.volume);
+        PlayerPrefs.SetFloat("volumeEfeitos", efeitos.volume);
 
         SceneManager.LoadScene("MoscouPt1");
     }
@@ -300,7 +295,7 @@ public class ControleMenu : MonoBehaviour {
     public void SetarVolumeTrilha() {
         trilha.volume = opTrilha.value;
         PlayerPrefs.SetFloat("volumeTrilha", opTrilha.value);
-        txtsPorcenTrilha.text = (Convert.ToInt32((trilha.volume / 1 * 100))).ToString() + "%";
+        txtsPorcenTrilha.text = Convert.ToInt32(trilha.volume * 100).ToString() + "%";
     }
 
     /// <summary>
@@ -309,6 +304,6 @@ public class ControleMenu : MonoBehaviour {
     public void SetarVolumeEfeitos() {
         efeitos.volume = opEfeitos.value;
         PlayerPrefs.SetFloat("volumeEfeitos", opEfeitos.value);
-        txtsPorcenEfeitos.text = (Convert.ToInt32((efeitos.volume / 1 * 100))).ToString() + "%";
+        txtsPorcenEfeitos.text = Convert.ToInt32(efeitos.volume * 100).ToString() + "%";
     }
 }
