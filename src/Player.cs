@@ -27,7 +27,7 @@ public class Player : MonoBehaviour
     /// Pairs of offset and size for the road collider, one pair per lane: indices 0/1 for lane 0,
     /// 2/3 for lane 1, 4/5 for lane 2.
     /// </summary>
-    private Vector2[] posAlfaltoMov = new Vector2[] {
+    private Vector2[] posAsfaltoMov = new Vector2[] {
         new Vector2(0f, 0.5351421f),
         new Vector2(12.8f, 1.070284f),
         new Vector2(0f, 0.2757777f),
@@ -76,16 +76,16 @@ public class Player : MonoBehaviour
             case 0:
                 // Lerp by deltaTime*5 eases the collider toward the lane target each frame; at 60
                 // fps it closes about 8% of the gap per frame.
-                asfaltoColisor.offset = Vector2.Lerp(asfaltoColisor.offset, posAlfaltoMov[0], Time.deltaTime * 5);
-                asfaltoColisor.size = Vector2.Lerp(asfaltoColisor.size, posAlfaltoMov[1], Time.deltaTime * 5);
+                asfaltoColisor.offset = Vector2.Lerp(asfaltoColisor.offset, posAsfaltoMov[0], Time.deltaTime * 5);
+                asfaltoColisor.size = Vector2.Lerp(asfaltoColisor.size, posAsfaltoMov[1], Time.deltaTime * 5);
                 break;
             case 1:
-                asfaltoColisor.offset = Vector2.Lerp(asfaltoColisor.offset, posAlfaltoMov[2], Time.deltaTime * 5);
-                asfaltoColisor.size = Vector2.Lerp(asfaltoColisor.size, posAlfaltoMov[3], Time.deltaTime * 5);
+                asfaltoColisor.offset = Vector2.Lerp(asfaltoColisor.offset, posAsfaltoMov[2], Time.deltaTime * 5);
+                asfaltoColisor.size = Vector2.Lerp(asfaltoColisor.size, posAsfaltoMov[3], Time.deltaTime * 5);
                 break;
             case 2:
-                asfaltoColisor.offset = Vector2.Lerp(asfaltoColisor.offset, posAlfaltoMov[4], Time.deltaTime * 5);
-                asfaltoColisor.size = Vector2.Lerp(asfaltoColisor.size, posAlfaltoMov[5], Time.deltaTime * 5);
+                asfaltoColisor.offset = Vector2.Lerp(asfaltoColisor.offset, posAsfaltoMov[4], Time.deltaTime * 5);
+                asfaltoColisor.size = Vector2.Lerp(asfaltoColisor.size, posAsfaltoMov[5], Time.deltaTime * 5);
                 break;
         }
         // Ground check: a 0.2 radius circle at the "pivo" child against the asfalto layer.
