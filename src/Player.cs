@@ -46,7 +46,7 @@ public class Player : MonoBehaviour
         rigPlayer = GetComponent<Rigidbody2D>();
         ani = GetComponent<Animator>();
         pivo = transform.Find("pivo");
-        s = GetComponent<SpriteRenderer>(); ;
+        s = GetComponent<SpriteRenderer>();
 
         // Only the final stage takes the breath saved at the checkpoint; other stages start at
         // 100.
