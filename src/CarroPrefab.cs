@@ -18,12 +18,6 @@ public class CarroPrefab : MonoBehaviour {
     void Update() {
         Physics2D.IgnoreLayerCollision(8, 11);
 
-        Quaternion rotRodaDireita = roda[0].rotation;
-        Quaternion rotRodaEsquerda = roda[1].rotation;
-
-        rotRodaDireita.z += 50f;
-        rotRodaEsquerda.z += 50f;
-
         roda[0].Rotate(0f, 0f, Time.deltaTime * 450f);
         roda[1].Rotate(0f, 0f, Time.deltaTime * 450f);
 
